@@ -1,0 +1,127 @@
+// Stand-in for the Unity engine's physics (UnityEngine), plain: boxes that stay aligned with the
+// axes, rays that hit the nearest solid box, and a character controller that stands on boxes and
+// sends the trigger and contact messages that the game's scripts answer.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Collider : Component { }
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = new Vector3(1, 1, 1);
+		public bool isTrigger;
+
+		internal Vector3 min { get { return transform.position + center - size / 2; } }
+
+		internal Vector3 max { get { return transform.position + center + size / 2; } }
+
+		internal bool Contains(Vector3 p)
+		{
+			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+		}
+
+		// Where a ray from outside the box enters it, and the face it enters by.
+		internal bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
+		{
+			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
+			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			normal = new Vector3(0, 0, 0);
+			for (int i = 0; i < 3; i++)
+			{
+				if (Math.Abs(d[i]) < 1e-8f)
+				{
+					if (o[i] < lo[i] || o[i] > hi[i]) { distance = 0; return false; }
+					continue;
+				}
+				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+				if (Math.Min(t1, t2) > near)
+				{
+					near = Math.Min(t1, t2);
+					float[] n = new float[3];
+					n[i] = d[i] > 0 ? -1 : 1;
+					normal = new Vector3(n[0], n[1], n[2]);
+				}
+				far = Math.Min(far, Math.Max(t1, t2));
+			}
+			distance = near;
+			return near >= 0 && near <= far;
+		}
+	}
+
+	public static class Physics
+	{
+		internal static IEnumerable<BoxCollider> Boxes() { return Object.FindObjectsOfType<BoxCollider>(); }
+
+		// Triggers are passed over, as with Queries Hit Triggers turned off.
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			direction = direction.normalized;
+			bool hit = false;
+			foreach (BoxCollider box in Boxes().Where(b => !b.isTrigger))
+			{
+				float distance;
+				Vector3 normal;
+				if (box.Cast(origin, direction, out distance, out normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
+				{
+					hit = true;
+					hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance, collider = box };
+				}
+			}
+			return hit;
+		}
+
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
+		}
+	}
+
+	public class ControllerColliderHit
+	{
+		public Collider collider;
+	}
+
+	public class CharacterController : Collider
+	{
+		public float radius = 0.5f;
+		public bool isGrounded;
+		readonly HashSet<BoxCollider> inside = new HashSet<BoxCollider>();
+
+		// Moves the transform; it lands on the top of a solid box, enters trigger boxes on its way,
+		// and touches other controllers within both radii.
+		public void Move(Vector3 motion)
+		{
+			Vector3 from = transform.position, to = from + motion;
+			isGrounded = false;
+			foreach (BoxCollider box in Physics.Boxes().Where(b => b.gameObject != gameObject).ToList())
+			{
+				Vector3 lo = box.min, hi = box.max;
+				if (box.isTrigger)
+				{
+					float distance;
+					Vector3 normal;
+					bool crossed = box.Contains(to) || box.Contains(from) || (box.Cast(from, motion.normalized, out distance, out normal) && distance <= motion.magnitude);
+					if (crossed && inside.Add(box))
+						SendMessage("OnTriggerEnter", box, SendMessageOptions.DontRequireReceiver);
+					if (!crossed)
+						inside.Remove(box);
+				}
+				else if (to.x >= lo.x && to.x <= hi.x && to.z >= lo.z && to.z <= hi.z && from.y >= hi.y - 0.05f && to.y <= hi.y + 0.05f)
+				{
+					to.y = Math.Max(to.y, hi.y);
+					isGrounded = true;
+				}
+			}
+			transform.position = to;
+			foreach (CharacterController other in Object.FindObjectsOfType<CharacterController>())
+				if (other != this && (other.transform.position - to).magnitude < radius + other.radius)
+					SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = other }, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+}
