@@ -160,7 +160,6 @@ public class AiBehaviour : MonoBehaviour
 	public virtual void  DontCollide()
 	{
 		var ab = true;
-		tpsCollide += 1 * Time.deltaTime;
 		if (tpsCollide == 0)
 		{
 			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformPoint(Vector3.left + new Vector3(0, 0.5f, 0)), out hitLeft, 10) && !RuntimeServices.EqualityOperator(hitLeft, null)) distLeft = (this.transform.localPosition - hitLeft.point).sqrMagnitude;
@@ -201,6 +200,7 @@ public class AiBehaviour : MonoBehaviour
 				l = false;
 			}
 		}
+		tpsCollide += 1 * Time.deltaTime;
 		// The contact timer wraps back to zero once it reaches 0.3 s.
 		if (tpsCollide >= 0.3f) tpsCollide = 0;
 	}

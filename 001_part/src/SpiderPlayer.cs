@@ -45,15 +45,15 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
     // Use this for initialization
     public void Start()
     {
-        // A missing "gamePlay" key means mode 1; mode 0 later switches steering to the device
-        // accelerometer.
+        // A missing "gamePlay" key means mode 0, as in MenuChoice and ManagerTrack; mode 0 later
+        // switches steering to the device accelerometer.
         if (UnityEngine.PlayerPrefs.HasKey("gamePlay"))
         {
             this.modeGamePlay = UnityEngine.PlayerPrefs.GetInt("gamePlay");
         }
         else
         {
-            this.modeGamePlay = 1;
+            this.modeGamePlay = 0;
         }
     }
     
@@ -77,11 +77,11 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
                 this.speedY = ((float) 0);
                 this.makeGravity = false;
             }
-            
-            if ((this.cc.isGrounded == false))
-            {
-                this.makeGravity = true;
-            }
+        }
+        
+        if ((this.cc.isGrounded == false))
+        {
+            this.makeGravity = true;
         }
         
         // Keyboard axes are read only on desktop and editor platforms; elsewhere x and y keep what

@@ -81,8 +81,7 @@ public class playerGetSkills : UnityEngine.MonoBehaviour
         }
         else
         {
-            // Steering starts at 5 purchases when nothing is stored, against 1 for the other two.
-            this.nbAchatSteer = 5f;
+            this.nbAchatSteer = 1f;
         }
         
         // Linear scale over maxAchat steps: with 1 purchase acc is 0.9*1+1 = 1.9, with 10 it
@@ -100,7 +99,7 @@ public class playerGetSkills : UnityEngine.MonoBehaviour
         }
         
         this.coefSpt = ((this.maxSteer - this.minSteer) / this.maxAchat);
-        // Default 5 steer purchases gives 0.5*5+5 = 7.5.
+        // Default 1 steer purchase gives 0.5*1+5 = 5.5.
         this.setSteer = ((this.coefSpt * this.nbAchatSteer) + this.minSteer);
         this.GetComponent<MoveMeshShip>().turn = this.setSteer;
     }
