@@ -1,0 +1,140 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RaceTests : Play
+{
+	ManagerTrack Track { get { return On<ManagerTrack>("Manager_Track"); } }
+
+	[Fact]
+	public void RaceGoesFromFlyoverThroughCountdownAndLapsToTheEndScreen()
+	{
+		PlayerPrefs.SetFloat("nbAchatAcc", 10);
+		PlayerPrefs.SetFloat("nbAchatSpeed", 10);
+		Do("load 2", "wait 1");
+		Assert.True(Obj("FlyoverCamera").activeSelf);
+		Assert.Equal(0, At("Player").z);
+		Do("hold Fire1", "wait 0.1", "release Fire1");
+		Assert.Equal("3", Text("txtDecompte0"));
+		Do("wait 1");
+		Assert.Equal("2", Text("txtDecompte0"));
+		Do("wait 1");
+		Assert.Equal("1", Text("txtDecompte0"));
+		Do("wait 1");
+		string hud = Do("show");
+		Assert.Contains("txtLap: Lap : 1/3", hud);
+		Assert.Contains("txtChrono: Time : 0:0:1", hud);
+		Assert.Contains("txtPos: Pos : " + Track.playerPos + "/7", hud);
+		Do("wait 4");
+		Assert.Contains("infoLapTxt: Lap 2 / 3", Do("show"));
+		Do("move Player 0 0 0", "wait 1.2");
+		Assert.Contains("infoLapTxt: Last lap", Do("show"));
+		Do("move Player 0 0 0", "wait 1.2");
+		Assert.Contains("infoLapTxt: Finish", Do("show"));
+		Do("wait 2");
+		Assert.StartsWith(" You are " + Track.playerPos, Text("txtFinalPos"));
+		Assert.True(Track.panelTrack.activeSelf);
+		Assert.False(Obj("Canvas").activeSelf);
+	}
+
+	[Fact]
+	public void PauseStopsTimeAndTheButtonsContinueRetryOrLeave()
+	{
+		Race();
+		Do("hold Escape", "wait 0.1", "release Escape");
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(Track.panelPause.activeSelf);
+		Vector3 paused = At("Player");
+		Do("wait 1");
+		Assert.Equal(paused, At("Player"));
+		Do("click Manager_Track Continue", "click Manager_Track ViewPort", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Track.panelPause.activeSelf);
+		Assert.Equal(Track.posCamFPS, Obj("PlayerCamera").transform.localPosition);
+		ManagerTrack before = Track;
+		Do("click Manager_Track Retry", "wait 0.1");
+		Assert.Equal(2, Application.loadedLevel);
+		Assert.NotSame(before, Track);
+		Do("click Manager_Track Menu", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void EndButtonsKeepTheLowestPlaceOfEachTrackInCupModeOnly()
+	{
+		PlayerPrefs.SetInt("modeGame", 2);
+		PlayerPrefs.SetInt("posLvlNeige", 2);
+		Do("load 2", "wait 0.1", "set Manager_Track ManagerTrack playerPos 3", "click Manager_Track BtnNext", "wait 0.1");
+		Assert.Equal(3, Application.loadedLevel);
+		Assert.Equal(2, PlayerPrefs.GetInt("posLvlNeige"));
+		Do("load 2", "wait 0.1", "set Manager_Track ManagerTrack playerPos 1", "click Manager_Track Menu2", "wait 0.1");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(1, PlayerPrefs.GetInt("posLvlNeige"));
+		PlayerPrefs.SetInt("modeGame", 1);
+		Do("load 9", "wait 0.1", "set Manager_Track ManagerTrack playerPos 1", "click Manager_Track ShowRank", "wait 0.1");
+		Assert.Equal(10, Application.loadedLevel);
+		Assert.False(PlayerPrefs.HasKey("posLvlEspace"));
+	}
+
+	[Fact]
+	public void EndScreenNamesThePlaceAndOffersTheNextRaceByTheRules()
+	{
+		Do("load 3", "wait 0.1", "set Manager_Track ManagerTrack playerPos 2", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
+		Assert.Equal(" You are 2nd", Text("txtFinalPos"));
+		Assert.True(Track.btnNext.activeSelf);
+		Assert.True(Track.txtUnlock.enabled);
+		Do("set Manager_Track ManagerTrack playerPos 5", "wait 0.1");
+		Assert.Equal(" You are 5th\n you need to be at least 3rd to go to the next race", Text("txtFinalPos"));
+		Assert.False(Track.btnNext.activeSelf);
+		Do("set Manager_Track ManagerTrack modeGame 1", "set Manager_Track ManagerTrack playerPos 1", "wait 0.1");
+		Assert.Equal(" You are 1st", Text("txtFinalPos"));
+		Assert.False(Track.btnNext.activeSelf);
+		Do("load 2", "wait 0.1", "set Manager_Track ManagerTrack playerPos 1", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
+		Assert.False(Track.txtUnlock.enabled);
+		Do("load 9", "wait 0.1", "set Manager_Track ManagerTrack playerPos 3", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
+		Assert.Equal(" You are 3rd\n Thanks for playing !", Text("txtFinalPos"));
+		Assert.True(Track.showRank.activeSelf);
+		Assert.False(Track.btnNext.activeSelf);
+	}
+
+	[Fact]
+	public void RankingSceneShowsTheSavedPlacesAndRetriesATrack()
+	{
+		PlayerPrefs.SetInt("posLvlNeige", 2);
+		Do("load 10", "wait 0.1");
+		Assert.StartsWith("01 - Snow : 2\n02 - Town : ---", Text("txtRank"));
+		Assert.EndsWith("08 - Space : ---", Text("txtRank"));
+		Do("click Ranking Retry03", "wait 1");
+		Assert.Equal("Sea", Text("txtLoad"));
+		Assert.InRange(On<AudioSource>("Music").volume, -0.1f, 0.1f);
+		Assert.False(Obj("panelRanking").activeSelf);
+		Do("wait 1.1");
+		Assert.Equal(4, Application.loadedLevel);
+		Do("load 10", "wait 0.1", "click Ranking Menu", "wait 2.1");
+		Assert.Equal(1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void TrackEditorHidesTheCanvasesDropsCheckpointsAndYawsTheShip()
+	{
+		Race();
+		Do("set Player EditTrack creaCP true", "enable Player EditTrack", "tilt 0.5", "wait 1.1");
+		Assert.False(Obj("Canvas").activeSelf);
+		Assert.False(Obj("TouchButtons").activeSelf);
+		Assert.Single(Engine.objects.Where(g => g.name.StartsWith("CP_") && g.transform.position.y > -100 && g.transform.parent == null));
+		Assert.True(Obj("Player").transform.forward.x > 0.1f);
+		string drawn = Do("gizmos");
+		Assert.Equal(4, drawn.Split("Gizmo cube").Length);
+		Assert.Equal(13, drawn.Split("Gizmo line").Length);
+	}
+
+	[Fact]
+	public void SceneryScrollsFliesFollowsAndSlides()
+	{
+		Do("load 2", "axis Horizontal 1", "wait 1", "move Player 5 0 5", "wait 0.5");
+		Assert.InRange(On<Renderer>("Road").material.mainTextureOffset.y, 1.4f, 1.6f);
+		Assert.InRange(At("Sonic").z, 14, 16);
+		Assert.True((At("CameraRig") - At("Player")).magnitude < 0.1f);
+		Assert.InRange(At("MoveShip").x, -1, 0);
+	}
+}
