@@ -54,8 +54,6 @@ namespace UnityEngine
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2})", x, y); }
 	}
 
 	public struct Quaternion
@@ -211,7 +209,7 @@ namespace UnityEngine
 		static readonly System.Random random = new System.Random();
 
 		// The upper bound is excluded.
-		public static int Range(int min, int max) { return min < max ? random.Next(min, max) : min; }
+		public static int Range(int min, int max) { return random.Next(min, max); }
 	}
 
 	public struct Ray
