@@ -21,14 +21,16 @@ namespace UnityEngine
 
 		internal bool Contains(Vector3 p)
 		{
-			return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
+			Vector3 lo = min, hi = max;
+			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
 		}
 
 		// Where a ray from outside the box enters it, and the face it enters by.
 		internal bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
 		{
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+			Vector3 low = min, high = max;
+			float[] lo = { low.x, low.y, low.z }, hi = { high.x, high.y, high.z };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			normal = new Vector3(0, 0, 0);
 			for (int i = 0; i < 3; i++)
