@@ -70,7 +70,7 @@ public class Host
 		return found;
 	}
 
-	static FieldInfo Field(Component c, string name)
+	static FieldInfo Field(object c, string name)
 	{
 		FieldInfo field = c.GetType().GetField(name);
 		if (field == null) throw new ArgumentException("no field " + name);
@@ -78,7 +78,7 @@ public class Host
 	}
 
 	// A field, or a property such as a transform's position.
-	static object Value(Component c, string name)
+	static object Value(object c, string name)
 	{
 		PropertyInfo property = c.GetType().GetProperty(name);
 		return property != null ? property.GetValue(c) : Field(c, name).GetValue(c);
@@ -106,7 +106,13 @@ public class Host
 				FieldInfo field = Field(target, w[3]);
 				field.SetValue(target, Convert.ChangeType(w[4], field.FieldType, CultureInfo.InvariantCulture));
 				break;
-			case "get": Console.WriteLine(Convert.ToString(Value(Find(w[1], w[2]), w[3]), CultureInfo.InvariantCulture)); break;
+			case "get":
+				// GameObject reads the object's own state; FIELD may go on to a member of a member.
+				object value = w[2] == "GameObject" ? Find(w[1]) : Find(w[1], w[2]);
+				foreach (string member in w[3].Split('.'))
+					value = Value(value, member);
+				Console.WriteLine(Convert.ToString(value, CultureInfo.InvariantCulture));
+				break;
 			case "move": Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
 			case "show":
 				Console.WriteLine("scene " + Application.loadedLevel);

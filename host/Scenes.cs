@@ -146,7 +146,8 @@ static class Scenes
 			edit.tpsMaxOfCrea = 1;
 			edit.offset = 1;
 			edit.canvasGame = new[] { canvas, touch };
-			ship.AddComponent<WaypointProgressTracker>();
+			ship.AddComponent<WaypointProgressTracker>().loopLength = Loop.Length;
+			ship.AddComponent<Loop>();
 			ship.AddComponent<Ranker>();
 			if (s == 0) continue;
 			ship.AddComponent<AiBehaviour>().antiCollide = 1;
@@ -158,8 +159,7 @@ static class Scenes
 				booster.acc = 5;
 				booster.maxTimeBoost = 3;
 			}
-			else
-				ship.AddComponent<BoosterCpu>().maxTimeBoost = 3;
+			ship.AddComponent<BoosterCpu>().maxTimeBoost = 3;
 		}
 
 		GameObject player = ships[0];
@@ -205,12 +205,17 @@ static class Scenes
 		ranker.m_progressTrackerCpu05 = trackers[5];
 		ranker.m_progressTrackerCpu06 = trackers[6];
 
-		Make("Sonic", null, 8, 1, 0).AddComponent<sonic>().speedAngle = 1;
+		// Placed with a roll, as an object of the editor's scene can be, so its tilt to the road shows.
+		GameObject flyer = Make("Sonic", null, 8, 1, 0);
+		flyer.transform.rotation = Quaternion.Euler(0, 0, 20);
+		flyer.AddComponent<sonic>().speedAngle = 1;
 		GameObject mover = Make("MoveShip", null, -8, 0, -10);
 		MoveShip move = mover.AddComponent<MoveShip>();
 		move.cc = mover.AddComponent<CharacterController>();
 		move.speed = 5;
 		Fill();
+		// Hidden until the end screen of track 9 shows it.
+		track.showRank.SetActive(false);
 	}
 
 	static void Ranking()
@@ -249,7 +254,12 @@ static class Scenes
 		int size;
 		if (type == typeof(GameObject)) return new GameObject(name);
 		if (typeof(Component).IsAssignableFrom(type)) return type == typeof(Transform) ? new GameObject(name).transform : new GameObject(name).AddComponent(type);
-		if (type == typeof(Material) || type == typeof(Sprite)) return Activator.CreateInstance(type);
+		if (type == typeof(Material) || type == typeof(Sprite))
+		{
+			UnityEngine.Object blank = (UnityEngine.Object)Activator.CreateInstance(type);
+			blank.name = name;
+			return blank;
+		}
 		if (!type.IsArray || !sizes.TryGetValue(name, out size)) return null;
 		Array array = Array.CreateInstance(type.GetElementType(), size);
 		for (int i = 0; i < size; i++)

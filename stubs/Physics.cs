@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's physics (UnityEngine), plain: boxes that stay aligned with the
-// axes, rays that hit the nearest solid box, and a character controller that stands on boxes and
-// sends the trigger and contact messages that the game's scripts answer.
+// axes, rays that hit the nearest solid box or other ship, and a character controller that
+// stands on boxes and sends the trigger and contact messages that the game's scripts answer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,17 +19,22 @@ namespace UnityEngine
 
 		internal Vector3 max { get { return transform.position + center + size / 2; } }
 
-		internal bool Contains(Vector3 p)
+		internal bool Contains(Vector3 p) { return Contains(min, max, p); }
+
+		internal static bool Contains(Vector3 lo, Vector3 hi, Vector3 p)
 		{
-			Vector3 lo = min, hi = max;
 			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
 		}
 
-		// Where a ray from outside the box enters it, and the face it enters by.
 		internal bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
 		{
+			return Cast(min, max, origin, direction, out distance, out normal);
+		}
+
+		// Where a ray from outside the box from low to high enters it, and the face it enters by.
+		internal static bool Cast(Vector3 low, Vector3 high, Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
+		{
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
-			Vector3 low = min, high = max;
 			float[] lo = { low.x, low.y, low.z }, hi = { high.x, high.y, high.z };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			normal = new Vector3(0, 0, 0);
@@ -59,20 +64,25 @@ namespace UnityEngine
 	{
 		internal static IEnumerable<BoxCollider> Boxes() { return Object.FindObjectsOfType<BoxCollider>(); }
 
-		// Triggers are passed over, as with Queries Hit Triggers turned off.
+		// Triggers are passed over, as with Queries Hit Triggers turned off. A character controller
+		// is hit as an upright box of its radius, two high, standing on its position, unless the ray
+		// starts inside it.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
 			direction = direction.normalized;
 			bool hit = false;
-			foreach (BoxCollider box in Boxes().Where(b => !b.isTrigger))
+			List<Tuple<Collider, Vector3, Vector3>> shapes = Boxes().Where(b => !b.isTrigger).Select(b => Tuple.Create((Collider)b, b.min, b.max)).ToList();
+			foreach (CharacterController cc in Object.FindObjectsOfType<CharacterController>())
+				shapes.Add(Tuple.Create((Collider)cc, cc.transform.position - new Vector3(cc.radius, 0, cc.radius), cc.transform.position + new Vector3(cc.radius, 2, cc.radius)));
+			foreach (Tuple<Collider, Vector3, Vector3> shape in shapes.Where(s => !BoxCollider.Contains(s.Item2, s.Item3, origin)))
 			{
 				float distance;
 				Vector3 normal;
-				if (box.Cast(origin, direction, out distance, out normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
+				if (BoxCollider.Cast(shape.Item2, shape.Item3, origin, direction, out distance, out normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
 				{
 					hit = true;
-					hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance, collider = box };
+					hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance, collider = shape.Item1 };
 				}
 			}
 			return hit;

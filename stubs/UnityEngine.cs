@@ -17,6 +17,8 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null); }
 
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
 		// Copies the GameObject with its components and fields, as a new object of the scene.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{

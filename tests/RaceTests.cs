@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
+using UnityStandardAssets.Utility;
 using Xunit;
 
 public class RaceTests : Play
@@ -7,10 +9,8 @@ public class RaceTests : Play
 	ManagerTrack Track { get { return On<ManagerTrack>("Manager_Track"); } }
 
 	[Fact]
-	public void RaceGoesFromFlyoverThroughCountdownAndLapsToTheEndScreen()
+	public void RaceGoesRoundItsLapsFromTheTouchToTheEndScreenByItself()
 	{
-		PlayerPrefs.SetFloat("nbAchatAcc", 10);
-		PlayerPrefs.SetFloat("nbAchatSpeed", 10);
 		Do("load 2", "wait 1");
 		Assert.True(Obj("FlyoverCamera").activeSelf);
 		Assert.Equal(0, At("Player").z);
@@ -24,16 +24,28 @@ public class RaceTests : Play
 		string hud = Do("show");
 		Assert.Contains("txtLap: Lap : 1/3", hud);
 		Assert.Contains("txtChrono: Time : 0:0:1", hud);
-		Assert.Contains("txtPos: Pos : " + Track.playerPos + "/7", hud);
-		Do("wait 4");
-		Assert.Contains("infoLapTxt: Lap 2 / 3", Do("show"));
-		Do("move Player 0 0 0", "wait 1.2");
-		Assert.Contains("infoLapTxt: Last lap", Do("show"));
-		Do("move Player 0 0 0", "wait 1.2");
-		Assert.Contains("infoLapTxt: Finish", Do("show"));
-		Do("wait 2");
-		Assert.StartsWith(" You are " + Track.playerPos, Text("txtFinalPos"));
-		Assert.True(Track.panelTrack.activeSelf);
+		string[] ships = { "Player", "CPU", "02", "03", "04", "05", "06" };
+		List<string> banners = new List<string>();
+		int place = Track.playerPos;
+		for (int frame = 0; frame < 3000; frame++)
+		{
+			int laps = Track.counterLap;
+			Do("wait 0.02");
+			if (Track.panelTrack.activeSelf) break;
+			// The HUD is written in Update, before this frame's ranking.
+			Assert.Equal("Pos : " + place + "/7", Text("txtPos"));
+			place = Track.playerPos;
+			if (Track.counterLap == laps) continue;
+			banners.Add(Text("infoLapTxt"));
+			Assert.InRange(At("Player").z, 59.5f, 61.5f);
+			float driven = On<WaypointProgressTracker>("Player").progressDistance;
+			Assert.InRange(driven - At("Player").z - Loop.Length * (laps - 1), -0.1f, 0.1f);
+			Assert.Equal(1 + ships.Count(s => On<WaypointProgressTracker>(s).progressDistance > driven), place);
+			Assert.Equal(place.ToString(), Text("TextShip0"));
+			Assert.Equal(place, On<Ranker>("Player").Pos);
+		}
+		Assert.Equal(new[] { "Lap 2 / 3", "Last lap", "Finish" }, banners);
+		Assert.StartsWith(" You are " + place, Text("txtFinalPos"));
 		Assert.False(Obj("Canvas").activeSelf);
 	}
 
@@ -79,15 +91,18 @@ public class RaceTests : Play
 	[Fact]
 	public void EndScreenNamesThePlaceAndOffersTheNextRaceByTheRules()
 	{
+		PlayerPrefs.SetInt("modeGame", 1);
+		Do("load 3", "wait 0.1", "set Manager_Track ManagerTrack playerPos 1", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
+		Assert.Equal(" You are 1st", Text("txtFinalPos"));
+		Assert.False(Track.btnNext.activeSelf);
+		Assert.False(Track.showRank.activeSelf);
+		PlayerPrefs.SetInt("modeGame", 2);
 		Do("load 3", "wait 0.1", "set Manager_Track ManagerTrack playerPos 2", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
 		Assert.Equal(" You are 2nd", Text("txtFinalPos"));
 		Assert.True(Track.btnNext.activeSelf);
 		Assert.True(Track.txtUnlock.enabled);
 		Do("set Manager_Track ManagerTrack playerPos 5", "wait 0.1");
 		Assert.Equal(" You are 5th\n you need to be at least 3rd to go to the next race", Text("txtFinalPos"));
-		Assert.False(Track.btnNext.activeSelf);
-		Do("set Manager_Track ManagerTrack modeGame 1", "set Manager_Track ManagerTrack playerPos 1", "wait 0.1");
-		Assert.Equal(" You are 1st", Text("txtFinalPos"));
 		Assert.False(Track.btnNext.activeSelf);
 		Do("load 2", "wait 0.1", "set Manager_Track ManagerTrack playerPos 1", "set Manager_Track ManagerTrack startGame 3", "wait 0.1");
 		Assert.False(Track.txtUnlock.enabled);
@@ -136,5 +151,6 @@ public class RaceTests : Play
 		Assert.InRange(At("Sonic").z, 14, 16);
 		Assert.True((At("CameraRig") - At("Player")).magnitude < 0.1f);
 		Assert.InRange(At("MoveShip").x, -1, 0);
+		Assert.True(Obj("Sonic").transform.up.y > 0.99f);
 	}
 }

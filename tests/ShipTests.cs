@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -55,6 +56,8 @@ public class ShipTests : Play
 		Race();
 		Assert.Equal(10, Ship.acc, 3);
 		Assert.Equal(40, Ship.maxSpeed, 3);
+		// Out of the lane of the boost pad, which it would take on every lap.
+		Do("move Player 7.5 0 0");
 		float speed = Ship.currentSpeed;
 		Do("wait 1");
 		Assert.InRange(Ship.currentSpeed - speed, 9, 11);
@@ -86,16 +89,22 @@ public class ShipTests : Play
 		Assert.True(At("03").z > 1);
 		Assert.Equal(0, At("03").y, 3);
 		Assert.False(On<SpiderPlayer>("06").booster);
-		Do("move Player 0 0 200", "wait 0.2");
+		Do("move Player 0 0 40", "wait 0.2");
 		Assert.True(On<SpiderPlayer>("06").booster);
+		Do("move Player 0 0 " + At("06").z.ToString(CultureInfo.InvariantCulture), "wait 3");
+		Assert.False(On<SpiderPlayer>("06").booster);
 	}
 
 	[Fact]
-	public void CpusSidestepWhenTheyTouchACar()
+	public void CpusSidestepAwayFromTheCarTheyTouch()
 	{
 		Race();
-		Do("move CPU -3.5 0 0", "move 02 -3 0 0", "wait 0.05");
-		Assert.Equal(-2.5f, At("CPU").x, 2);
+		Do("move CPU -6 0 2", "move 02 -6.6 0 2", "move 03 -1 0 2", "wait 0.05");
+		Assert.Equal(-5, At("CPU").x, 2);
+		Assert.Equal(-6.6f, At("02").x, 2);
+		Do("move 04 9.4 0 2", "move 05 8.8 0 2", "wait 0.05");
+		Assert.Equal(10.4f, At("04").x, 2);
+		Assert.Equal(8.8f, At("05").x, 2);
 	}
 
 	[Fact]
@@ -104,7 +113,6 @@ public class ShipTests : Play
 		MaxShop();
 		Race();
 		Assert.Contains("The device vibrates", Do("wait 3"));
-		Assert.True(Ship.booster);
 		Do("wait 1.5");
 		Assert.True(Ship.currentSpeed > 42);
 		BoosterPlayer boost = On<BoosterPlayer>("Player");
@@ -131,18 +139,30 @@ public class ShipTests : Play
 	}
 
 	[Fact]
-	public void CoinsFillTheManualBoostWhichBoostsThroughBoosterPlayer()
+	public void CoinsFillTheManualBoostWhichSpeedsTheShipThroughBoosterPlayer()
 	{
+		MaxShop();
 		Race();
-		Do("wait 5.2");
+		Do("wait 2.2");
 		BOOSTMANUAL manual = On<BOOSTMANUAL>("Player");
 		Assert.Equal(10, manual.count);
 		Assert.True(manual.btnBoost.gameObject.activeSelf);
 		Assert.False(On<BoosterPlayer>("Player").doBoost);
+		// Out of the lane of the coins and the boost pad.
+		Do("move Player 7.5 0 " + At("Player").z.ToString(CultureInfo.InvariantCulture), "wait 2");
+		Assert.InRange(Ship.currentSpeed, 39, 41);
 		Do("click Player ButtonBoost", "wait 0.1");
-		Assert.True(On<BoosterPlayer>("Player").doBoost);
 		Assert.Equal("Manual boost x2", Text("txtboost"));
 		Assert.False(manual.btnBoost.gameObject.activeSelf);
+		float top = 0;
+		while (On<BoosterPlayer>("Player").doBoost)
+		{
+			Do("wait 0.02");
+			top = System.Math.Max(top, Ship.currentSpeed);
+		}
+		Assert.True(top > 50);
+		Do("wait 3");
+		Assert.InRange(Ship.currentSpeed, 39, 41);
 	}
 
 	[Fact]
@@ -177,12 +197,16 @@ public class ShipTests : Play
 	}
 
 	[Fact]
-	public void RankerGivesTiedShipsTheWorsePlace()
+	public void RankerAgreesWithTheLabelsAndGivesTiedShipsTheWorsePlace()
 	{
-		Do("load 2", "wait 0.1", "set Player WaypointProgressTracker progressDistance 90", "set CPU WaypointProgressTracker progressDistance 90", "wait 0.1");
-		Assert.Equal(2, On<Ranker>("Player").Pos);
+		Do("load 2", "wait 0.1");
+		foreach (string ship in new[] { "CPU", "02" })
+			Do("set " + ship + " SpiderPlayer acc 4", "set " + ship + " SpiderPlayer maxSpeed 30", "set " + ship + " SpiderPlayer currentSpeed 0");
+		Do("hold Fire1", "wait 0.1", "release Fire1", "wait 5");
+		Assert.Equal("2", Text("TextShip1"));
+		Assert.Equal("2", Text("TextShip2"));
 		Assert.Equal(2, On<Ranker>("CPU").Pos);
-		Assert.Equal(7, On<Ranker>("02").Pos);
+		Assert.Equal(2, On<Ranker>("02").Pos);
 	}
 
 	[Fact]

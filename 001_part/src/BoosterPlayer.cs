@@ -28,8 +28,8 @@ public class BoosterPlayer : MonoBehaviour
 			doBoost = true;
 			sfxVoiceBooster.Play();
 			sfxBooster.Play();
-			// MoveMeshShip.booster is set on pickup and cleared when the boost ends.
-			player.GetComponent<MoveMeshShip>().booster = true;
+			// MoveMeshShip.booster is cleared both on pickup and when the boost ends.
+			player.GetComponent<MoveMeshShip>().booster = false;
 			// typeof never yields null, so every pickup vibrates the device.
 			if (typeof(Handheld) != null) Handheld.Vibrate();
 		}

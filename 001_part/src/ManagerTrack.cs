@@ -197,11 +197,11 @@ public class ManagerTrack : MonoBehaviour
 		txtLap.text = "Lap : " + playerLap + "/" + maxLap;
 		txtPos.text = "Pos : " + playerPos + "/" + nbOfShip;
 		playerCounter = player.GetComponent<lookCP>().count;
-		// lookCP.count reaching nbCP completes a lap. It is reset to 1, not 0, so the counting
-		// resumes from the same base it reached the first time.
+		// lookCP.count reaching nbCP completes a lap. It is reset to 0, so every lap takes all
+		// the checkpoints, as the first one does.
 		if (playerCounter >= nbCP)
 		{
-			player.GetComponent<lookCP>().count = 1;
+			player.GetComponent<lookCP>().count = 0;
 			playerLap++;
 			counterLap++;
 			// The banner shows for each lap completed up to one past maxLap, which covers the

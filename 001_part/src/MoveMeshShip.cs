@@ -14,5 +14,7 @@ public class MoveMeshShip : SpiderPlayer
         {
             this.x = MoveMeshShip.dir;
         }
+        // Drives at boost speed while BoosterPlayer boosts, whether a pad or the button started it.
+        this.booster = this.GetComponent<BoosterPlayer>().doBoost;
     }
 }
