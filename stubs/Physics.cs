@@ -7,34 +7,24 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public class Collider : Component { }
-
-	public class BoxCollider : Collider
+	// Every collider is an axis-aligned box from min to max.
+	public abstract class Collider : Component
 	{
-		public Vector3 center;
-		public Vector3 size = new Vector3(1, 1, 1);
-		public bool isTrigger;
+		internal abstract Vector3 min { get; }
 
-		internal Vector3 min { get { return transform.position + center - size / 2; } }
+		internal abstract Vector3 max { get; }
 
-		internal Vector3 max { get { return transform.position + center + size / 2; } }
-
-		internal bool Contains(Vector3 p) { return Contains(min, max, p); }
-
-		internal static bool Contains(Vector3 lo, Vector3 hi, Vector3 p)
+		internal bool Contains(Vector3 p)
 		{
+			Vector3 lo = min, hi = max;
 			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
 		}
 
+		// Where a ray from outside the box enters it, and the face it enters by.
 		internal bool Cast(Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
 		{
-			return Cast(min, max, origin, direction, out distance, out normal);
-		}
-
-		// Where a ray from outside the box from low to high enters it, and the face it enters by.
-		internal static bool Cast(Vector3 low, Vector3 high, Vector3 origin, Vector3 direction, out float distance, out Vector3 normal)
-		{
 			float[] o = { origin.x, origin.y, origin.z }, d = { direction.x, direction.y, direction.z };
+			Vector3 low = min, high = max;
 			float[] lo = { low.x, low.y, low.z }, hi = { high.x, high.y, high.z };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
 			normal = new Vector3(0, 0, 0);
@@ -60,29 +50,37 @@ namespace UnityEngine
 		}
 	}
 
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = new Vector3(1, 1, 1);
+		public bool isTrigger;
+
+		internal override Vector3 min { get { return transform.position + center - size / 2; } }
+
+		internal override Vector3 max { get { return transform.position + center + size / 2; } }
+	}
+
 	public static class Physics
 	{
 		internal static IEnumerable<BoxCollider> Boxes() { return Object.FindObjectsOfType<BoxCollider>(); }
 
-		// Triggers are passed over, as with Queries Hit Triggers turned off. A character controller
-		// is hit as an upright box of its radius, two high, standing on its position, unless the ray
-		// starts inside it.
+		// Triggers are passed over, as with Queries Hit Triggers turned off, and so is a collider that
+		// the ray starts inside, such as the casting ship's own controller.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
 		{
 			hitInfo = new RaycastHit();
 			direction = direction.normalized;
 			bool hit = false;
-			List<Tuple<Collider, Vector3, Vector3>> shapes = Boxes().Where(b => !b.isTrigger).Select(b => Tuple.Create((Collider)b, b.min, b.max)).ToList();
-			foreach (CharacterController cc in Object.FindObjectsOfType<CharacterController>())
-				shapes.Add(Tuple.Create((Collider)cc, cc.transform.position - new Vector3(cc.radius, 0, cc.radius), cc.transform.position + new Vector3(cc.radius, 2, cc.radius)));
-			foreach (Tuple<Collider, Vector3, Vector3> shape in shapes.Where(s => !BoxCollider.Contains(s.Item2, s.Item3, origin)))
+			IEnumerable<Collider> solids = Boxes().Where(b => !b.isTrigger).Concat<Collider>(Object.FindObjectsOfType<CharacterController>());
+			foreach (Collider solid in solids.Where(c => !c.Contains(origin)))
 			{
 				float distance;
 				Vector3 normal;
-				if (BoxCollider.Cast(shape.Item2, shape.Item3, origin, direction, out distance, out normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
+				if (solid.Cast(origin, direction, out distance, out normal) && distance <= maxDistance && (!hit || distance < hitInfo.distance))
 				{
 					hit = true;
-					hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance, collider = shape.Item1 };
+					hitInfo = new RaycastHit { point = origin + direction * distance, normal = normal, distance = distance, collider = solid };
 				}
 			}
 			return hit;
@@ -104,6 +102,11 @@ namespace UnityEngine
 		public float radius = 0.5f;
 		public bool isGrounded;
 		readonly HashSet<BoxCollider> inside = new HashSet<BoxCollider>();
+
+		// An upright box of its radius, two high, standing on its position.
+		internal override Vector3 min { get { return transform.position - new Vector3(radius, 0, radius); } }
+
+		internal override Vector3 max { get { return transform.position + new Vector3(radius, 2, radius); } }
 
 		// Moves the transform; it lands on the top of a solid box, enters trigger boxes on its way,
 		// and touches other controllers within both radii.
