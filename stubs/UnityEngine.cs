@@ -302,8 +302,10 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
+		// Nothing is heard: Play says which sound starts, and with no clip to end it keeps playing.
+		public bool isPlaying;
 
-		public void Play() { }
+		public void Play() { isPlaying = true; Debug.Log(name + " plays"); }
 	}
 
 	public class AudioListener : Behaviour { }

@@ -187,6 +187,9 @@ public class MenuTests : Play
 		Do("click Menus StartRace", "hold Fire1", "wait 3");
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.False(Menus.panelLoad.activeSelf);
+		Do("click Menus PreviousTrack", "wait 0.1", "release Fire1", "click Menus BtnBack");
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.True(Menus.menuModeGame.activeSelf);
 	}
 
 	[Fact]

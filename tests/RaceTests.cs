@@ -14,13 +14,14 @@ public class RaceTests : Play
 		Do("load 2", "wait 1");
 		Assert.True(Obj("FlyoverCamera").activeSelf);
 		Assert.Equal(0, At("Player").z);
-		Do("hold Fire1", "wait 0.1", "release Fire1");
+		string cues = Do("hold Fire1", "wait 0.1", "release Fire1");
 		Assert.Equal("3", Text("txtDecompte0"));
-		Do("wait 1");
+		cues += Do("wait 1");
 		Assert.Equal("2", Text("txtDecompte0"));
-		Do("wait 1");
+		cues += Do("wait 1");
 		Assert.Equal("1", Text("txtDecompte0"));
-		Do("wait 1");
+		cues += Do("wait 1");
+		Assert.Equal(Enumerable.Range(0, 4).Select(n => "sfxDecompte" + n + " plays"), cues.Split('\n').Where(l => l.StartsWith("sfxDecompte")));
 		string hud = Do("show");
 		Assert.Contains("txtLap: Lap : 1/3", hud);
 		Assert.Contains("txtChrono: Time : 0:0:1", hud);
@@ -136,7 +137,8 @@ public class RaceTests : Play
 		Do("set Player EditTrack creaCP true", "enable Player EditTrack", "tilt 0.5", "wait 1.1");
 		Assert.False(Obj("Canvas").activeSelf);
 		Assert.False(Obj("TouchButtons").activeSelf);
-		Assert.Single(Engine.objects.Where(g => g.name.StartsWith("CP_") && g.transform.position.y > -100 && g.transform.parent == null));
+		Assert.Equal("CP_1", Assert.Single(Engine.objects.Where(g => g.name.StartsWith("CP_") && g.transform.position.y > -100 && g.transform.parent == null)).name);
+		Assert.Equal("CP_0", On<EditTrack>("Player").cp.name);
 		Assert.True(Obj("Player").transform.forward.x > 0.1f);
 		string drawn = Do("gizmos");
 		Assert.Equal(4, drawn.Split("Gizmo cube").Length);

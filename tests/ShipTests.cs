@@ -81,6 +81,8 @@ public class ShipTests : Play
 	[Fact]
 	public void CpuStatsFollowTheTrackAndTheyDriveAndBoostWhenBehind()
 	{
+		Do("load 5", "wait 0.1");
+		Assert.InRange(On<SpiderPlayer>("03").maxSpeed, 26, 28);
 		Do("load 4", "wait 0.1");
 		Assert.Equal(10, On<SpiderPlayer>("03").turn, 3);
 		Race();

@@ -84,6 +84,7 @@ public class AiBehaviour : MonoBehaviour
 			break;
 		case 5:
 			nbAchatAcc = UnityEngine.Random.Range(3, 5);
+			nbAchatSpeed = UnityEngine.Random.Range(3, 5);
 			nbAchatSteer = 0;
 			break;
 		case 6:

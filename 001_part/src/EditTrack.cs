@@ -38,9 +38,9 @@ public class EditTrack : MonoBehaviour
 
 			if(creaCP)
 			{
-				Instantiate(cp, transform.position, transform.rotation);
+				Transform newCP = Instantiate(cp, transform.position, transform.rotation);
 				numeroCP++;
-				cp.name = "CP_"+numeroCP;
+				newCP.name = "CP_"+numeroCP;
 			}
 
 			if(creaBonus)

@@ -149,14 +149,14 @@ public class ManagerTrack : MonoBehaviour
 			cam.transform.localPosition = posCamTPS;
 		if (view == 1)
 			cam.transform.localPosition = posCamFPS;
-		// Counts down from 3 seconds in scaled time. The cue windows are 0.2 s wide, so each
-		// sound's Play() is called again on every frame that falls inside its window.
+		// Counts down from 3 seconds in scaled time. The cue windows are 0.2 s wide, and a cue
+		// that is already playing is not started again, so each plays once.
 		decompteStart -= 1 * Time.deltaTime;
-		if (decompteStart > 2.8f && decompteStart <= 3)
+		if (decompteStart > 2.8f && decompteStart <= 3 && !sfxDecompte[0].isPlaying)
 			sfxDecompte[0].Play();
-		if (decompteStart > 1.8f && decompteStart <= 2)
+		if (decompteStart > 1.8f && decompteStart <= 2 && !sfxDecompte[1].isPlaying)
 			sfxDecompte[1].Play();
-		if (decompteStart > 0.8f && decompteStart <= 1)
+		if (decompteStart > 0.8f && decompteStart <= 1 && !sfxDecompte[2].isPlaying)
 			sfxDecompte[2].Play();
 		// The final cue plays on the same frame that the state moves to racing, so it fires only
 		// once.
@@ -242,11 +242,11 @@ public class ManagerTrack : MonoBehaviour
 			}
 		}
 		seconde += 1 * Time.deltaTime;
-		// Seconds wrap after passing 59, so the fractional part above 59 is dropped. Ceil then
-		// shows 59.3 as 60, so the display can read 60 for up to a second.
-		if (seconde > 59)
+		// Seconds wrap at 60 and keep the fraction above it. Ceil shows 59.3 as 60, so the
+		// display can read 60 for up to a second.
+		if (seconde >= 60)
 		{
-			seconde = 0;
+			seconde -= 60;
 			minute += 1;
 		}
 		if (minute > 59)

@@ -695,7 +695,8 @@ public class MenuChoice : MonoBehaviour {
 
 	public virtual void StartRace(){
 		PlayerPrefs.Save();
-		stepMenu = 8;
+		// A locked track stays on the track choice.
+		if(unlockTrack[selectTrack] == 1) stepMenu = 8;
 		// The int overload of Random.Range excludes its upper bound, so this picks 0 or 1,
 		// choosing info01 or info02.
 		chooseInfo = UnityEngine.Random.Range (0,2);

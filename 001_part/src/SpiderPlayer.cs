@@ -63,6 +63,12 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
     public void FixedUpdate()
     {
         UnityEngine.Vector3 direction = new UnityEngine.Vector3((float) 0, (float) 0, (float) 0);
+        // Snapping to the road must come before the forward is taken, so the step starts from the
+        // surface position and the realigned forward.
+        if (this.HitTestWithRoad())
+        {
+        }
+        
         direction = this.transform.forward;
         // Gravity only accumulates while makeGravity is set; touching ground zeroes speedY and
         // clears the flag, and leaving it sets the flag again.
@@ -95,12 +101,6 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
         {
             this.x = UnityEngine.Input.GetAxis("Horizontal");
             this.y = UnityEngine.Input.GetAxis("Vertical");
-        }
-        
-        // Snapping to the road must come before Move so the step starts from the surface position
-        // and the realigned forward.
-        if (this.HitTestWithRoad())
-        {
         }
         
         this.cc.Move((direction * (this.currentSpeed * UnityEngine.Time.deltaTime)));
