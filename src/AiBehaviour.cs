@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class AiBehaviour : MonoBehaviour
@@ -163,8 +162,8 @@ public class AiBehaviour : MonoBehaviour
 		var ab = true;
 		if (tpsCollide == 0)
 		{
-			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformDirection(Vector3.left), out hitLeft, 10) && !RuntimeServices.EqualityOperator(hitLeft, null)) distLeft = (this.transform.localPosition - hitLeft.point).sqrMagnitude;
-			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformDirection(Vector3.right), out hitRight, 10) && !RuntimeServices.EqualityOperator(hitRight, null)) distRight = (this.transform.localPosition - hitRight.point).sqrMagnitude;
+			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformDirection(Vector3.left), out hitLeft, 10)) distLeft = (this.transform.localPosition - hitLeft.point).sqrMagnitude;
+			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformDirection(Vector3.right), out hitRight, 10)) distRight = (this.transform.localPosition - hitRight.point).sqrMagnitude;
 			// The opponent moves toward the side whose hit is farther away. Equal distances mean
 			// no move.
 			if (distLeft > distRight)

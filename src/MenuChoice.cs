@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class MenuChoice : MonoBehaviour {
@@ -129,8 +128,6 @@ public class MenuChoice : MonoBehaviour {
 		//unlock track
 		unlockTrack = new int[9];
 
-		// The result of this comparison is not stored, so it changes nothing.
-		RuntimeServices.op_Equality (showUnlock, (new int[8]));
 		//unlock by default
 		unlockTrack[0] = 1;
 		//Neige
@@ -274,7 +271,7 @@ public class MenuChoice : MonoBehaviour {
 		}
 
 		// selectTrack is 0-based and is shown 1-based. For example, 0 is shown as "1/ 8".
-		TxtNbOfTrack.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(selectTrack+1,"/ 8\n"),"Touch the picture to start the race");
+		TxtNbOfTrack.text = (selectTrack+1) + "/ 8\n" + "Touch the picture to start the race";
 
 		switch(selectTrack){
 			// Track 0 is always unlocked, so its name and picture are set with no check.
@@ -283,7 +280,7 @@ public class MenuChoice : MonoBehaviour {
 			imgBtnTrack.sprite = imgTrack[0];
 			// GetInt returns 0 for a missing key, and 0 shows as "Pos---".
 			if(PlayerPrefs.GetInt ("posLvlNeige") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlNeige"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlNeige");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -296,7 +293,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlVille") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlVille"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlVille");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -309,7 +306,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlMer") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlMer"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlMer");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -322,7 +319,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlCanyon") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlCanyon"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlCanyon");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -335,7 +332,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlGrotte") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlGrotte"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlGrotte");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -348,7 +345,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlVolcan") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlVolcan"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlVolcan");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -361,7 +358,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlAir") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlAir"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlAir");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -374,7 +371,7 @@ public class MenuChoice : MonoBehaviour {
 				imgBtnTrack.sprite = imgTrack[8];
 			}
 			if(PlayerPrefs.GetInt ("posLvlEspace") != 0){
-				txtRank.text = RuntimeServices.op_Addition("Pos", PlayerPrefs.GetInt("posLvlEspace"));
+				txtRank.text = "Pos" + PlayerPrefs.GetInt("posLvlEspace");
 			} else {
 				txtRank.text = "Pos---";
 			}
@@ -384,7 +381,7 @@ public class MenuChoice : MonoBehaviour {
 		if(PlayerPrefs.HasKey("money")){
 			money = PlayerPrefs.GetInt ("money");
 		}
-		txtMoney.text = RuntimeServices.op_Addition("You have : ", money);
+		txtMoney.text = "You have : " + money;
 
 		//prix des sh√©mas
 		if(PlayerPrefs.HasKey("nbAchatAcc")){
@@ -410,9 +407,9 @@ public class MenuChoice : MonoBehaviour {
 		priceAcc = (int)(200 * nbAchatAcc);
 		priceSpeed = (int)( 200 * nbAchatSpeed);
 		priceSteer = (int)( 200 * nbAchatSteer);
-		txtPriceAcc.text = RuntimeServices.op_Addition(string.Empty, priceAcc);
-		txtPriceSpeed.text = RuntimeServices.op_Addition(string.Empty, priceSpeed);
-		txtPriceSteer.text = RuntimeServices.op_Addition(string.Empty, priceSteer);
+		txtPriceAcc.text = string.Empty + priceAcc;
+		txtPriceSpeed.text = string.Empty + priceSpeed;
+		txtPriceSteer.text = string.Empty + priceSteer;
 
 		// The bar fills in tenths. It starts at 0.1 and is full at a count of 10, which allows
 		// nine purchases.
