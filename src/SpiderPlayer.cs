@@ -62,7 +62,7 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
     /// </summary>
     public void FixedUpdate()
     {
-        UnityEngine.Vector3 direction = new UnityEngine.Vector3((float) 0, (float) 0, (float) 0);
+        UnityEngine.Vector3 direction = new UnityEngine.Vector3(0, 0, 0);
         // Snapping to the road must come before the forward is taken, so the step starts from the
         // surface position and the realigned forward.
         if (this.HitTestWithRoad())
@@ -80,7 +80,7 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
             direction.y += (this.speedY * UnityEngine.Time.deltaTime);
             if (this.cc.isGrounded)
             {
-                this.speedY = ((float) 0);
+                this.speedY = 0;
                 this.makeGravity = false;
             }
         }
@@ -110,7 +110,7 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
         {
             if ((this.modeGamePlay == 0))
             {
-                this.x = ((float) UnityEngine.Input.acceleration.x);
+                this.x = UnityEngine.Input.acceleration.x;
             }
             
             // A dead zone of 0.1 either way keeps small tilt or axis noise from steering.
@@ -205,7 +205,7 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 worldDirection = this.transform.TransformDirection(UnityEngine.Vector3.down);
         UnityEngine.Ray ray = new UnityEngine.Ray(worldOrigin, worldDirection);
         UnityEngine.RaycastHit hitInfo = new UnityEngine.RaycastHit();
-        float distance = ((float) 2);
+        float distance = 2;
         UnityEngine.Debug.DrawLine(ray.origin, (ray.origin + (ray.direction * distance)), UnityEngine.Color.red);
         bool map = false;
         if ((UnityEngine.Physics.Raycast(ray, out hitInfo, distance) 
@@ -219,11 +219,11 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
             UnityEngine.Quaternion rotation = default(UnityEngine.Quaternion);
             // A second ray, 2.5 units up and 1 ahead, finds the road ahead so the craft faces
             // along the slope.
-            UnityEngine.Vector3 worldOrigin1 = (this.transform.position + this.transform.TransformDirection(new UnityEngine.Vector3((float) 0.0, 2.5f, 1f)));
+            UnityEngine.Vector3 worldOrigin1 = (this.transform.position + this.transform.TransformDirection(new UnityEngine.Vector3(0, 2.5f, 1f)));
             UnityEngine.Vector3 worldDirection1 = this.transform.TransformDirection(UnityEngine.Vector3.down);
             UnityEngine.Ray ray1 = new UnityEngine.Ray(worldOrigin1, worldDirection1);
             UnityEngine.RaycastHit hitInfo1 = new UnityEngine.RaycastHit();
-            float distance1 = ((float) 5);
+            float distance1 = 5;
             UnityEngine.Debug.DrawLine(ray1.origin, (ray1.origin + (ray1.direction * distance1)), UnityEngine.Color.cyan);
             if ((UnityEngine.Physics.Raycast(ray1, out hitInfo1, distance1) 
                         && (hitInfo1.collider.tag == "road")))

@@ -35,13 +35,13 @@ public class splash : UnityEngine.MonoBehaviour
     
     public void Show()
     {
-        if ((this.logo.color.a < ((float) 1)))
+        if ((this.logo.color.a < 1))
         {
             float alpha = (this.logo.color.a + (0.5f * UnityEngine.Time.deltaTime));
             UnityEngine.Color color = this.logo.color;
             color.a = alpha;
             this.logo.color = color;
-            if ((this.logo.color.a >= ((float) 1)))
+            if ((this.logo.color.a >= 1))
             {
                 this.step = 1;
             }
@@ -50,13 +50,13 @@ public class splash : UnityEngine.MonoBehaviour
     
     public void Hide()
     {
-        if ((this.logo.color.a > ((float) 0)))
+        if ((this.logo.color.a > 0))
         {
             float alpha = (this.logo.color.a - (0.5f * UnityEngine.Time.deltaTime));
             UnityEngine.Color color = this.logo.color;
             color.a = alpha;
             this.logo.color = color;
-            if ((this.logo.color.a <= ((float) 0)))
+            if ((this.logo.color.a <= 0))
             {
                 this.step = 2;
             }

@@ -21,18 +21,18 @@ public class tactileBtn : UnityEngine.MonoBehaviour
     {
         // Clamped before changing, so one frame may go slightly past the range before the next
         // clamp.
-        tactileBtn.valueX = UnityEngine.Mathf.Clamp(tactileBtn.valueX, ((float) (-1)), ((float) 1));
+        tactileBtn.valueX = UnityEngine.Mathf.Clamp(tactileBtn.valueX, -1, 1);
         if (this.pointerDown)
         {
             // The direction comes from the object name, so a renamed button stops steering.
             if ((this.gameObject.name == "Button_turnLeft"))
             {
-                tactileBtn.valueX = (tactileBtn.valueX - (((float) 1) * UnityEngine.Time.deltaTime));
+                tactileBtn.valueX = (tactileBtn.valueX - (1 * UnityEngine.Time.deltaTime));
             }
 
             if ((this.gameObject.name == "Button_turnRight"))
             {
-                tactileBtn.valueX = (tactileBtn.valueX + (((float) 1) * UnityEngine.Time.deltaTime));
+                tactileBtn.valueX = (tactileBtn.valueX + (1 * UnityEngine.Time.deltaTime));
             }
         }
         
@@ -46,7 +46,7 @@ public class tactileBtn : UnityEngine.MonoBehaviour
     {
         this.pointerDown = false;
         print("false");
-        tactileBtn.valueX = ((float) 0);
+        tactileBtn.valueX = 0;
     }
     
     public void Main()
