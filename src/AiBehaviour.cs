@@ -159,7 +159,6 @@ public class AiBehaviour : MonoBehaviour
 
 	public virtual void  DontCollide()
 	{
-		var ab = true;
 		if (tpsCollide == 0)
 		{
 			if (Physics.Raycast(this.transform.position + new Vector3(0, 0.5f, 0), this.transform.TransformDirection(Vector3.left), out hitLeft, 10)) distLeft = (this.transform.localPosition - hitLeft.point).sqrMagnitude;
@@ -182,20 +181,16 @@ public class AiBehaviour : MonoBehaviour
 				l = false;
 			}
 			
-			if (r == ab)
+			if (r)
 			{
 				// The shift is along the parent's x axis, not the car's own right vector.
-				var a = this.transform.localPosition.x + antiCollide;
-				Vector3 g;
-				this.transform.localPosition = g = new Vector3(a, this.transform.localPosition.y, this.transform.localPosition.z);
+				this.transform.localPosition = new Vector3(this.transform.localPosition.x + antiCollide, this.transform.localPosition.y, this.transform.localPosition.z);
 				r = false;
 				l = false;
 			}
-			if (l == ab)
+			if (l)
 			{
-				var h = this.transform.localPosition.x - antiCollide;
-				Vector3 i;
-				this.transform.localPosition = i = new Vector3(h, this.transform.localPosition.y, this.transform.localPosition.z);
+				this.transform.localPosition = new Vector3(this.transform.localPosition.x - antiCollide, this.transform.localPosition.y, this.transform.localPosition.z);
 				r = false;
 				l = false;
 			}

@@ -73,8 +73,7 @@ public class BOOSTMANUAL : MonoBehaviour
 	
 	public virtual void  ButtonBoost()
 	{
-		var ab = true;
-		if (ActiveBtn == ab)
+		if (ActiveBtn)
 		{			
 			ActiveBtn = false;
 			btnBoost.gameObject.SetActive(false);

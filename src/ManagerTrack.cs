@@ -179,7 +179,6 @@ public class ManagerTrack : MonoBehaviour
 
 	public virtual void InGame()
 	{
-		bool g = true;
 		txtDecompte[0].text = "Lap " + playerLap + "/ " + maxLap;
 		txtDecompte[1].text = "Pos" + playerPos + "/ " + nbOfShip;
 		txtDecompte[0].fontSize = 4;
@@ -216,7 +215,7 @@ public class ManagerTrack : MonoBehaviour
 			playerLap = maxLap;
 			end = true;
 		}
-		if (infoLap.activeSelf == g)
+		if (infoLap.activeSelf)
 		{
 			if (playerLap < maxLap)
 				infoLapTxt.text = "Lap " + playerLap + " / " + maxLap;
@@ -281,25 +280,20 @@ public class ManagerTrack : MonoBehaviour
 			idPos = "rd";
 		if (playerPos > 3)
 			idPos = "th";
-		int a;
-		for (a = 1; a < Ships.Length; a++)
+		for (int a = 1; a < Ships.Length; a++)
 		{
 			Ships[0].GetComponentInChildren<MoveMeshShip>().enabled = false;
 			Ships[a].GetComponentInChildren<SpiderPlayer>().enabled = false;
 		}
 		playerCam.GetComponent<AudioListener>().enabled = false;
 		camShow.GetComponent<AudioListener>().enabled = true;
-		int g;
-		float h;
-		Rect i;
 		// Slides the player camera's viewport left at half its width per second. Starting from x =
 		// 0, it reaches -1 after 2 seconds, and then the camera is turned off.
 		if (playerCam.GetComponent<Camera>().rect.x > -1)
 		{
-			h = playerCam.GetComponent<Camera>().rect.x - 0.5f * Time.deltaTime;
-			i = playerCam.GetComponent<Camera>().rect;
-			i.x = h;
-			playerCam.GetComponent<Camera>().rect = i;
+			Rect rect = playerCam.GetComponent<Camera>().rect;
+			rect.x -= 0.5f * Time.deltaTime;
+			playerCam.GetComponent<Camera>().rect = rect;
 		}
 		if (playerCam.GetComponent<Camera>().rect.x <= -1)
 			playerCam.SetActive(false);
@@ -311,7 +305,7 @@ public class ManagerTrack : MonoBehaviour
 		// The flyover points are gathered again from the children each frame this runs.
 		nbOfPoint = parentPointShow.transform.childCount;
 		listPointShow = new Transform[nbOfPoint];
-		for (g = 0; g < listPointShow.Length; g++)
+		for (int g = 0; g < listPointShow.Length; g++)
 			listPointShow[g] = parentPointShow.transform.GetChild(g).transform;
 		// In modeGame 1 no next race is offered.
 		if (modeGame == 1)
@@ -405,9 +399,7 @@ public class ManagerTrack : MonoBehaviour
 
 	public virtual void BtnNext()
 	{
-		int i;
-		i = default(int);
-		i = Application.loadedLevel;
+		int i = Application.loadedLevel;
 		SavePlace();
 		PlayerPrefs.Save();
 		// Next race is the next build index, so tracks must stay consecutive in build order.
@@ -416,9 +408,7 @@ public class ManagerTrack : MonoBehaviour
 
 	public virtual void ShowRank()
 	{
-		int i;
-		i = default(int);
-		i = Application.loadedLevel;
+		int i = Application.loadedLevel;
 		SavePlace();
 		PlayerPrefs.Save();
 		Application.LoadLevel(i + 1);

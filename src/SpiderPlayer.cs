@@ -65,9 +65,7 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 direction = new UnityEngine.Vector3(0, 0, 0);
         // Snapping to the road must come before the forward is taken, so the step starts from the
         // surface position and the realigned forward.
-        if (this.HitTestWithRoad())
-        {
-        }
+        this.HitTestWithRoad();
         
         direction = this.transform.forward;
         // Gravity only accumulates while makeGravity is set; touching ground zeroes speedY and
