@@ -47,7 +47,7 @@ public class ManagerTrack : MonoBehaviour
 	public float distOfPointShow;
 	public int pointShowSelected;
 	public Text[] txtDecompte;
-	public float decompteStart;
+	public float decompteStart = 3f;
 	public Transform lastCp;
 	public Transform ligneDeDepart;
 	public AudioSource[] sfxDecompte;
@@ -68,11 +68,6 @@ public class ManagerTrack : MonoBehaviour
 	public float elevation;
 	public float speedOrient;
 	public float maxdist;
-
-	public ManagerTrack()
-	{
-		decompteStart = 3f;
-	}
 
 	public virtual void Start()
 	{
@@ -219,7 +214,7 @@ public class ManagerTrack : MonoBehaviour
 		{
 			if (playerLap < maxLap)
 				infoLapTxt.text = "Lap " + playerLap + " / " + maxLap;
-			if (!(end))
+			if (!end)
 			{
 				if (counterLap == maxLap)
 					infoLapTxt.text = "Last lap";
@@ -311,7 +306,7 @@ public class ManagerTrack : MonoBehaviour
 		if (modeGame == 1)
 		{
 			btnNext.SetActive(false);
-			txtFinalPos.text = " You are " + playerPos + string.Empty + idPos;
+			txtFinalPos.text = " You are " + playerPos + idPos;
 		}
 		else
 		{
@@ -329,19 +324,19 @@ public class ManagerTrack : MonoBehaviour
 					btnNext.SetActive(true);
 					if (currentLvl != 2)
 						txtUnlock.enabled = true;
-					txtFinalPos.text = " You are " + playerPos + string.Empty + idPos;
+					txtFinalPos.text = " You are " + playerPos + idPos;
 				}
 				else
 				{
 					btnNext.SetActive(false);
-					txtFinalPos.text = " You are " + playerPos + string.Empty + idPos + "\n you need to be at least 3rd to go to the next race";
+					txtFinalPos.text = " You are " + playerPos + idPos + "\n you need to be at least 3rd to go to the next race";
 				}
 			}
 			else
 			{
 				if (playerPos <= 3)
 					txtUnlock.enabled = true;
-				txtFinalPos.text = " You are " + playerPos + string.Empty + idPos + "\n Thanks for playing !";
+				txtFinalPos.text = " You are " + playerPos + idPos + "\n Thanks for playing !";
 				btnNext.SetActive(false);
 				showRank.SetActive(true);
 			}
