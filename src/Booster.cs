@@ -31,7 +31,7 @@ public class Booster : MonoBehaviour
 	
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().gameObject.tag == "boost")
+		if (other.gameObject.tag == "boost")
 		{
 			// Only the object named "Player" plays the voice line.
 			if (this.gameObject.name == "Player")

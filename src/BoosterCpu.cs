@@ -15,7 +15,7 @@ public class BoosterCpu : MonoBehaviour
 	
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().gameObject.tag == "boost")
+		if (other.gameObject.tag == "boost")
 		{
 			doBoost = true;
 			sfxBooster.Play();

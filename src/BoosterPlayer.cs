@@ -20,7 +20,7 @@ public class BoosterPlayer : MonoBehaviour
 
 	public virtual void  OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().gameObject.tag == "boost")
+		if (other.gameObject.tag == "boost")
 		{
 			// A pickup restarts the timer, so a player boost always lasts the full maxTimeBoost.
 			tps = 0;
@@ -29,8 +29,7 @@ public class BoosterPlayer : MonoBehaviour
 			sfxBooster.Play();
 			// MoveMeshShip.booster is cleared both on pickup and when the boost ends.
 			player.GetComponent<MoveMeshShip>().booster = false;
-			// typeof never yields null, so every pickup vibrates the device.
-			if (typeof(Handheld) != null) Handheld.Vibrate();
+			Handheld.Vibrate();
 		}
 	}//FIN ONTRIGGER
 	
