@@ -383,7 +383,7 @@ public class MenuChoice : MonoBehaviour {
 		}
 		txtMoney.text = "You have : " + money;
 
-		//prix des sh√©mas
+		//prix des shémas
 		if(PlayerPrefs.HasKey("nbAchatAcc")){
 			nbAchatAcc = PlayerPrefs.GetFloat ("nbAchatAcc");
 		}else{
