@@ -72,9 +72,9 @@ public class Booster : MonoBehaviour
 		{
 			// Only the Player fades its boost mesh. Renderer.material gives this object its own
 			// material instance.
-			Color g = meshBoost.material.color;
-			g.a = FadeBoostMesh;
-			meshBoost.material.color = g;
+			Color color = meshBoost.material.color;
+			color.a = FadeBoostMesh;
+			meshBoost.material.color = color;
 		}
 	}//FIN UPDATE
 	

@@ -78,8 +78,8 @@ public class BoosterPlayer : MonoBehaviour
 		}
 		// The boost mesh alpha follows FadeBoostMesh, which runs from 0 to 1, on this renderer's
 		// own material instance.
-		Color g = meshBoost.material.color;
-		g.a = FadeBoostMesh;
-		meshBoost.material.color = g;
+		Color color = meshBoost.material.color;
+		color.a = FadeBoostMesh;
+		meshBoost.material.color = color;
 	}//FIN UPDATE
 }

@@ -394,19 +394,19 @@ public class ManagerTrack : MonoBehaviour
 
 	public virtual void BtnNext()
 	{
-		int i = Application.loadedLevel;
+		int level = Application.loadedLevel;
 		SavePlace();
 		PlayerPrefs.Save();
 		// Next race is the next build index, so tracks must stay consecutive in build order.
-		Application.LoadLevel(i + 1);
+		Application.LoadLevel(level + 1);
 	}
 
 	public virtual void ShowRank()
 	{
-		int i = Application.loadedLevel;
+		int level = Application.loadedLevel;
 		SavePlace();
 		PlayerPrefs.Save();
-		Application.LoadLevel(i + 1);
+		Application.LoadLevel(level + 1);
 	}
 
 	/// <summary>
