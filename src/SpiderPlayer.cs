@@ -62,12 +62,11 @@ public class SpiderPlayer : UnityEngine.MonoBehaviour
     /// </summary>
     public void FixedUpdate()
     {
-        UnityEngine.Vector3 direction = new UnityEngine.Vector3(0, 0, 0);
         // Snapping to the road must come before the forward is taken, so the step starts from the
         // surface position and the realigned forward.
         this.HitTestWithRoad();
         
-        direction = this.transform.forward;
+        UnityEngine.Vector3 direction = this.transform.forward;
         // Gravity only accumulates while makeGravity is set; touching ground zeroes speedY and
         // clears the flag, and leaving it sets the flag again.
         if (this.makeGravity)
